@@ -1,6 +1,4 @@
 using UnityEngine;
-using LITJson;
-using UMGAL;
 
 public class BurdeningMaterial : MonoBehaviour {
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UMGAL;
 
 /// <summary>
 /// References for one ingredient row in the cookbook.

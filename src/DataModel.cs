@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using LITJson;
 
 /// <summary>
 /// Fills a new T from the first CSV row whose column named key holds value, matching public fields

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LITJson;
 
 public class GoodItem : MonoBehaviour {
 	

@@ -39,7 +39,7 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 	{
 		Instance = this;
 		//获得 送达物品 时间缩短比例
-		int PhiveID = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.phone].ID;
+		int PhiveID = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Phone].ID;
 		ShopitemModel Phive = ModelManager.Instance.shopitemModelDictionary[PhiveID];
 		// Type and Value are parallel '|'-separated lists, so index i in Type pairs with index i
 		// in Value. A single-entry Type with no '|' is skipped, which leaves the delay at 0.

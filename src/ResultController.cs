@@ -14,8 +14,8 @@ public class ResultController : MonoBehaviour {
     void Awake()
     {
 			// Random.Range with ints excludes the upper bound, so for n fail texts the index runs
-			// from 0 to n-2.
-			FailTextIndex = Random.Range(0, Fail.Instance().num()-1);
+			// from 0 to n-1.
+			FailTextIndex = Random.Range(0, Fail.Instance().num());
 
     }
 
@@ -53,10 +53,10 @@ public class ResultController : MonoBehaviour {
         int taskId = TaskDataManager.GetInstance().GetSelectedTaskID();
 
         bool firstTaskMark = false;
-        // First level played without the "drug" furniture: the game is frozen and upgrade offers
+        // First level played without the fortune cat: the game is frozen and upgrade offers
         // are suppressed below.
         if (SaveDataManager.IfPlayedFirstLevel == 0
-            && SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.drug] == null)
+            && SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cat] == null)
         {
             GameManager.Instance.CloseOpenFirstRechargeBox();
             SaveDataManager.IfPlayedFirstLevel = 1;
