@@ -21,5 +21,31 @@ public abstract class TestBase
     {
         PlayerPrefs.DeleteAll();
         I18N.Instance().Language = Locale.zh;
+        AndroidManager.PF = AndroidPF.MM;
+        AndroidManager.SetPaid(false);
+        CmBillingAndroid.SetPaid(false);
+        Engine.quit = false;
+        Time.timeScale = 1;
     }
+
+    /// <summary>Loads a scene of the example host and runs its first frame.</summary>
+    protected static void Load(string scene)
+    {
+        Scenes.Register();
+        Application.LoadLevel(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>Runs the example's typed commands and returns what they print.</summary>
+    protected static string Type(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { foreach (string line in lines) Program.Run(line); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    protected static bool Active(string name) => GameObject.Find(name) != null;
 }

@@ -1,0 +1,150 @@
+// What Unity would load from the scene and prefab files: the named objects, their components,
+// their wired fields and the buttons' onClick wiring. Only what the game's scripts read.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene("Entrance", Entrance);
+        RegisterPrefabs();
+    }
+
+    static GameObject Obj(string name, GameObject parent, bool active = true)
+    {
+        var go = new GameObject(name);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+            go.layer = parent.layer;
+        }
+        if (!active) go.SetActive(false);
+        return go;
+    }
+
+    static T Add<T>(string name, GameObject parent, bool active = true) where T : Component =>
+        Obj(name, parent, active).AddComponent<T>();
+
+    static UILabel Label(string name, GameObject parent, string text = "")
+    {
+        UILabel label = Add<UILabel>(name, parent);
+        label.text = text;
+        return label;
+    }
+
+    static UISprite Sprite(string name, GameObject parent, string spriteName, bool active = true)
+    {
+        UISprite sprite = Add<UISprite>(name, parent, active);
+        sprite.spriteName = spriteName;
+        return sprite;
+    }
+
+    /// <summary>A sprite with a collider and a UIButton whose onClick runs target's method.</summary>
+    static UIButton Button(string name, GameObject parent, string spriteName, MonoBehaviour target, string method, bool active = true)
+    {
+        UISprite sprite = Sprite(name, parent, spriteName, active);
+        sprite.gameObject.AddComponent<BoxCollider>();
+        UIButton button = sprite.gameObject.AddComponent<UIButton>();
+        button.normalSprite = spriteName;
+        if (target != null) button.onClick.Add(new EventDelegate(target, method));
+        return button;
+    }
+
+    static GameObject UIRootObject()
+    {
+        GameObject root = Obj("UI Root", null);
+        root.layer = 8;
+        root.AddComponent<UIRoot>();
+        return root;
+    }
+
+    static void MusicAndMessages(GameObject root)
+    {
+        Add<MusicCollection>("MusicCollection", root);
+        Add<MMOrderManager>("MMOrderManager", root);
+
+        ShowMessageBox box = Add<ShowMessageBox>("ShowMessageBox", root);
+        box.SimpleMessageBox = Obj("SimpleMessageBox", box.gameObject, false);
+        box.SimpleMessageBox.AddComponent<UIPanel>();
+        box.SimpleMessageBox.AddComponent<TweenScale>().enabled = false;
+        TweenAlpha fade = box.SimpleMessageBox.AddComponent<TweenAlpha>();
+        fade.enabled = false;
+        fade.to = 0;
+        fade.duration = 2;
+        fade.onFinished.Add(new EventDelegate(box, "CloseSimpleBox"));
+        box.SimpleMessageLabel = Label("SimpleMessageLabel", box.SimpleMessageBox);
+
+        box.ConfirmMessageBox = Obj("ConfirmMessageBox", box.gameObject, false);
+        box.ConfirmMessageLabel = Label("ConfirmMessageLabel", box.ConfirmMessageBox);
+        box.ConfirmSureBtn = Button("ConfirmSureBtn", box.ConfirmMessageBox, "queding", box, "ExcuteConfirmMessage").gameObject;
+        box.ConfirmCancelBtn = Button("ConfirmCancelBtn", box.ConfirmMessageBox, "quxiao", box, "CloseComfirmBox").gameObject;
+        box.MessageBoxImg = Obj("MessageBoxImg", box.gameObject, false);
+        box.FoodBoxMessage = Obj("FoodBoxMessage", box.gameObject, false);
+        box.RechargeWaitingBox = Sprite("RechargeWaitingBox", box.gameObject, "chongzhi-dengdai", false).gameObject;
+
+        ConfirmBuyPanel confirm = ConfirmBuyPanelObject("ConfirmBuyPanel", box.gameObject);
+        box.ConfirmBuyPanel = confirm.gameObject;
+    }
+
+    static ConfirmBuyPanel ConfirmBuyPanelObject(string name, GameObject parent)
+    {
+        ConfirmBuyPanel confirm = Add<ConfirmBuyPanel>(name, parent, false);
+        confirm.ConfirmBuyBtn = Button("ConfirmBuyBtn", confirm.gameObject, "goumai", confirm, "ClickConfirmBuy");
+        Button("CloseConfirmBuy", confirm.gameObject, "guanbi", confirm, "Close");
+        confirm.ItemIcon = Sprite("ItemIcon", confirm.gameObject, "");
+        confirm.ItemDescribe = Label("ItemDescribe", confirm.gameObject);
+        confirm.ItemPrice = Label("ItemPrice", confirm.gameObject);
+        confirm.MoneyIcon = Sprite("MoneyIcon", confirm.gameObject, "RMB");
+        return confirm;
+    }
+
+    static SettingPanel SettingPanelObject(GameObject parent)
+    {
+        SettingPanel panel = Add<SettingPanel>("SettingPanel", parent, false);
+        Sprite("SettingBg", panel.gameObject, "shezhi");
+        panel.soundOnButton = Button("soundOnButton", panel.gameObject, "yinyue-kai", panel, "soundOnOffButtonClick").gameObject;
+        panel.soundOffButton = Button("soundOffButton", panel.gameObject, "yinyue-guan", panel, "soundOnOffButtonClick").gameObject;
+        panel.soundEffectOnButton = Button("soundEffectOnButton", panel.gameObject, "yinxiao-kai", panel, "soundEffectOnOffButtonClick").gameObject;
+        panel.soundEffectOffButton = Button("soundEffectOffButton", panel.gameObject, "yinxiao-guan", panel, "soundEffectOnOffButtonClick").gameObject;
+        Button("SettingCloseBtn", panel.gameObject, "guanbi", panel, "closeButtonClick");
+        return panel;
+    }
+
+    static void Entrance()
+    {
+        GameObject root = UIRootObject();
+        EntranceController menu = Add<EntranceController>("EntranceController", root);
+        Sprite("Background", root, "zhujiemian");
+        Button("EnterBtn", root, "kaishi", menu, "OnClickEnter");
+        Button("SelectBtn", root, "xuanguan", menu, "OnClickSelect");
+        Button("HelpBtn", root, "bangzhu", menu, "OpenHelp");
+        Button("SettingBtn", root, "shezhi-anniu", menu, "OpenSetting");
+        Button("MoreGameBtn", root, "gengduo", menu, "MoreGame");
+        menu.ShopIcon = Button("ShopIcon", root, "shangdian", menu, "OnClickShop").gameObject;
+        menu.FakeShopIcon = Sprite("FakeShopIcon", root, "shangdian", false).gameObject;
+        menu.shareBtn = Button("shareBtn", root, "fenxiang", menu, "Share").gameObject;
+        menu.shareIcon = Sprite("shareIcon", menu.shareBtn, "fenxiang-tubiao");
+        menu.AboutBtn = Button("AboutBtn", root, "guanyu", menu, "OcAbout", false).gameObject;
+        menu.About = Sprite("About", root, "guanyu-neirong", false).gameObject;
+
+        menu.HelpPanel = Sprite("HelpPanel", root, "bangzhu-neirong", false).gameObject;
+        Button("HelpCloseBtn", menu.HelpPanel, "guanbi", menu, "CloseHelp");
+        menu.SettingPanel = SettingPanelObject(root).gameObject;
+        menu.SelectTaskObject = Obj("SelectTaskObject", root);
+        menu.ShopPanel = Obj("ShopPanel", root);
+
+        menu.FouthTaskShopGuide = Obj("FouthTaskShopGuide", root, false);
+        menu.FouthTaskShopGuide2 = Obj("FouthTaskShopGuide2", root, false);
+        menu.FouthTaskShopGuide3 = Obj("FouthTaskShopGuide3", root, false);
+
+        menu.splashPage = Sprite("splashPage", root, "splash").gameObject;
+        menu.SplashPic = Add<UITexture>("SplashPic", menu.splashPage);
+        Button("SplashCloseBtn", menu.splashPage, "guanbi", menu, "FinishSplash");
+
+        MusicAndMessages(root);
+    }
+
+    static void RegisterPrefabs()
+    {
+    }
+}
