@@ -30,6 +30,8 @@ public static class Program
             case "send" when words.Length >= 3:
                 GameObject target = GameObject.Find(words[1]);
                 if (target == null) { Console.WriteLine("No active object " + words[1]); return; }
+                BoxCollider collider = target.GetComponent<BoxCollider>();
+                if (collider != null && !collider.enabled) { Console.WriteLine(words[1] + " takes no taps now"); return; }
                 if (words.Length == 4) target.SendMessage(words[2], words[3]); else target.SendMessage(words[2]);
                 Engine.Frame();
                 break;
@@ -55,7 +57,8 @@ public static class Program
         if (!t.gameObject.activeInHierarchy) return;
         UILabel label = t.GetComponent<UILabel>();
         UISprite sprite = t.GetComponent<UISprite>();
-        if (label != null && label.text != "") Console.WriteLine(path + ": " + label.text.Replace("\n", " "));
+        if (t.GetComponent<UIWidget>() is UIWidget widget && widget.alpha <= 0) { }
+        else if (label != null && label.text != "") Console.WriteLine(path + ": " + label.text.Replace("\n", " "));
         else if (sprite != null && sprite.spriteName != "") Console.WriteLine(path + ": [" + sprite.spriteName + "]");
         foreach (Transform child in t.Cast<Transform>()) Show(child, path + "/" + child.name);
     }

@@ -7,6 +7,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Entrance", Entrance);
+        Engine.RegisterScene("Game", Game);
         RegisterPrefabs();
     }
 
@@ -52,7 +53,7 @@ public static partial class Scenes
 
     static GameObject UIRootObject()
     {
-        GameObject root = Obj("UI Root", null);
+        GameObject root = Obj("UIRoot", null);
         root.layer = 8;
         root.AddComponent<UIRoot>();
         return root;
@@ -146,5 +147,49 @@ public static partial class Scenes
 
     static void RegisterPrefabs()
     {
+        Engine.RegisterPrefab("Prefabs/Chain", () => Sprite("Chain", null, "lianzi").gameObject);
+        Engine.RegisterPrefab("ChainFood", () =>
+        {
+            ChainFood food = Add<ChainFood>("ChainFood", null);
+            food.foodSprite = food.gameObject.AddComponent<UISprite>();
+            return food.gameObject;
+        });
+        Engine.RegisterPrefab("Prefabs/SettlementGoldRoot", () =>
+        {
+            SettlementGold gold = Add<SettlementGold>("SettlementGoldRoot", null);
+            gold.gameObject.AddComponent<UISprite>().spriteName = "jinbi";
+            gold.gameObject.AddComponent<BoxCollider>();
+            gold.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(gold, "click"));
+            return gold.gameObject;
+        });
+        Engine.RegisterPrefab("Prefabs/GuestStateRoot", () =>
+        {
+            GuestState state = Add<GuestState>("GuestStateRoot", null);
+            state.guestPatienceGrid = Add<UIGrid>("PatienceGrid", state.gameObject);
+            state.guestPatienceGrid.cellWidth = 12;
+            for (int i = 1; i <= 6; i++) Sprite("Patience" + i, state.guestPatienceGrid.gameObject, "xin");
+            state.wantToEatFoodSprite = Sprite("WantToEat", state.gameObject, "");
+            return state.gameObject;
+        });
+        string[] states = { "Wait_1", "Wait_2", "Wait_3", "Eat", "Come", "Leave", "Wait_3_Leave" };
+        var controller = new RuntimeAnimatorController
+        {
+            defaultState = "Come",
+            onTrigger = (animator, trigger) => states[animator.GetInteger("Action")],
+        };
+        for (int i = 1; i <= 6; i++)
+        {
+            string body = "Body_" + i;
+            Engine.RegisterPrefab("Prefabs/Guest/" + body, () =>
+            {
+                GameObject guest = Obj(body, null);
+                GameObject girl = Sprite("Figure", Obj("Body", guest), "guest" + body.Substring(5)).gameObject;
+                GuestAnimatorManager manager = girl.AddComponent<GuestAnimatorManager>();
+                manager.animator = girl.AddComponent<Animator>();
+                manager.animator.runtimeAnimatorController = controller;
+                return guest;
+            });
+        }
+        TutorialPrefabs();
     }
 }
