@@ -131,7 +131,7 @@ public static partial class Scenes
         menu.HelpPanel = Sprite("HelpPanel", root, "bangzhu-neirong", false).gameObject;
         Button("HelpCloseBtn", menu.HelpPanel, "guanbi", menu, "CloseHelp");
         menu.SettingPanel = SettingPanelObject(root).gameObject;
-        menu.SelectTaskObject = Obj("SelectTaskObject", root);
+        menu.SelectTaskObject = SelectTaskObject(root, menu);
         menu.ShopPanel = Obj("ShopPanel", root);
 
         menu.FouthTaskShopGuide = Obj("FouthTaskShopGuide", root, false);
@@ -145,8 +145,56 @@ public static partial class Scenes
         MusicAndMessages(root);
     }
 
+    static GameObject SelectTaskObject(GameObject root, EntranceController menu)
+    {
+        SelectTaskController select = Add<SelectTaskController>("SelectTaskObject", root);
+        select.ScrollView = Add<UIScrollView>("ScrollView", select.gameObject);
+        select.ScrollView.gameObject.AddComponent<UIPanel>();
+        select.CenterOn = select.ScrollView.gameObject.AddComponent<UICenterOnChild>();
+        select.TaskPageFlages = Add<TaskPageFlageAction>("TaskPageFlages", select.gameObject);
+        select.TaskPageFlages.Flage = (GameObject)Resources.Load("TaskPageFlage");
+        Button("SelectCloseBtn", select.gameObject, "guanbi", menu, "OnCloseSelectTask");
+        return select.gameObject;
+    }
+
     static void RegisterPrefabs()
     {
+        Engine.RegisterPrefab("TaskPageFlage", () =>
+        {
+            GameObject flag = Sprite("TaskPageFlage", null, "yebiao").gameObject;
+            flag.AddComponent<UIToggle>();
+            return flag;
+        });
+        Engine.RegisterPrefab("TaskItem", () =>
+        {
+            TaskItemAction item = Add<TaskItemAction>("TaskItem", null);
+            item.gameObject.AddComponent<UISprite>().spriteName = "guanka";
+            item.gameObject.AddComponent<BoxCollider>();
+            item.LockSprite = Sprite("LockSprite", item.gameObject, "suo");
+            item.TaskIDLabel = Label("TaskIDLabel", item.gameObject);
+            item.StarsObject = Obj("StarsObject", item.gameObject);
+            item.Stars = new GameObject[3];
+            for (int i = 0; i < 3; i++) item.Stars[i] = Sprite("Star" + (i + 1), item.StarsObject, "xingxing").gameObject;
+            return item.gameObject;
+        });
+        Engine.RegisterPrefab("Page", () =>
+        {
+            TaskPageAction page = Add<TaskPageAction>("Page", null);
+            UIGrid grid = Add<UIGrid>("Grid", page.gameObject);
+            grid.cellWidth = 140;
+            grid.maxPerLine = 5;
+            grid.gameObject.AddComponent<BoxCollider>();
+            page.TaskItem = (GameObject)Resources.Load("TaskItem");
+            return page.gameObject;
+        });
+        Engine.RegisterPrefab("PayedLock", () =>
+        {
+            PayedLockAction payedLock = Add<PayedLockAction>("PayedLock", null);
+            payedLock.gameObject.AddComponent<UISprite>().spriteName = "fufei-suo";
+            payedLock.gameObject.AddComponent<BoxCollider>();
+            payedLock.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(payedLock, "OpenConfirmUnlockPanel"));
+            return payedLock.gameObject;
+        });
         Engine.RegisterPrefab("Prefabs/Chain", () => Sprite("Chain", null, "lianzi").gameObject);
         Engine.RegisterPrefab("ChainFood", () =>
         {
