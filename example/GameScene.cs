@@ -122,6 +122,7 @@ public static partial class Scenes
         Button("PauseCloseBtn", pause.gameObject, "jixu", pause, "closeButtonClick");
         Button("PauseMenuBtn", pause.gameObject, "fanhui", pause, "ReturnBackToMainMenu");
         game.pausePanel = pause.gameObject;
+        Button("MenuBtn", root, "caidan", null, null).onClick.Add(new EventDelegate(() => pause.gameObject.SetActive(true)));
         game.ShopPanel = Obj("ShopPanel", root, false);
 
         game.CommentPanel = Sprite("CommentPanel", root, "pinglun", false).gameObject;

@@ -4,7 +4,7 @@ using Xunit;
 public class LevelTests : TestBase
 {
     /// <summary>Starts level 1 from the menu with the first-play guide seen, up to today's goals.</summary>
-    static GameManager StartLevelOne()
+    internal static GameManager StartLevelOne()
     {
         PlayerPrefs.SetString(StaticDataManager.FirstGuideShowed, "End");
         Load("Entrance");

@@ -26,6 +26,7 @@ public abstract class TestBase
         CmBillingAndroid.SetPaid(false);
         Engine.quit = false;
         Time.timeScale = 1;
+        UnityEngine.Random.InitState(7);
     }
 
     /// <summary>Loads a scene of the example host and runs its first frame.</summary>
