@@ -83,14 +83,15 @@ public static partial class Scenes
         box.FoodBoxMessage = Obj("FoodBoxMessage", box.gameObject, false);
         box.RechargeWaitingBox = Sprite("RechargeWaitingBox", box.gameObject, "chongzhi-dengdai", false).gameObject;
 
-        ConfirmBuyPanel confirm = ConfirmBuyPanelObject("ConfirmBuyPanel", box.gameObject);
+        ConfirmBuyPanel confirm = ConfirmBuyPanelObject("ConfirmBuyPanel", box.gameObject, null, "ClickConfirmBuy");
         box.ConfirmBuyPanel = confirm.gameObject;
     }
 
-    static ConfirmBuyPanel ConfirmBuyPanelObject(string name, GameObject parent)
+    /// <summary>The confirm button runs target's method, or the panel's own when target is null.</summary>
+    static ConfirmBuyPanel ConfirmBuyPanelObject(string name, GameObject parent, MonoBehaviour target, string method)
     {
         ConfirmBuyPanel confirm = Add<ConfirmBuyPanel>(name, parent, false);
-        confirm.ConfirmBuyBtn = Button("ConfirmBuyBtn", confirm.gameObject, "goumai", confirm, "ClickConfirmBuy");
+        confirm.ConfirmBuyBtn = Button(name + "Btn", confirm.gameObject, "goumai", target ?? confirm, method);
         Button("CloseConfirmBuy", confirm.gameObject, "guanbi", confirm, "Close");
         confirm.ItemIcon = Sprite("ItemIcon", confirm.gameObject, "");
         confirm.ItemDescribe = Label("ItemDescribe", confirm.gameObject);
@@ -132,11 +133,16 @@ public static partial class Scenes
         Button("HelpCloseBtn", menu.HelpPanel, "guanbi", menu, "CloseHelp");
         menu.SettingPanel = SettingPanelObject(root).gameObject;
         menu.SelectTaskObject = SelectTaskObject(root, menu);
-        menu.ShopPanel = Obj("ShopPanel", root);
+        menu.ShopPanel = ShopPanelObject(root, menu);
 
-        menu.FouthTaskShopGuide = Obj("FouthTaskShopGuide", root, false);
-        menu.FouthTaskShopGuide2 = Obj("FouthTaskShopGuide2", root, false);
-        menu.FouthTaskShopGuide3 = Obj("FouthTaskShopGuide3", root, false);
+        menu.FouthTaskShopGuide = Sprite("FouthTaskShopGuide", root, "yindao-shangdian", false).gameObject;
+        Button("FouthGuideShopBtn", menu.FouthTaskShopGuide, "shangdian", menu, "FouthGuideFlowOne");
+        menu.FouthTaskShopGuide2 = Sprite("FouthTaskShopGuide2", root, "yindao-yizi", false).gameObject;
+        menu.FirsrChair = ShopItem("FirsrChair", menu.FouthTaskShopGuide2, menu, "FouthGuideFlowTwo");
+        menu.FirsrChair.ItemOrRecharge = 1;
+        menu.FouthTaskShopGuide3 = Sprite("FouthTaskShopGuide3", root, "yindao-goumai", false).gameObject;
+        Sprite("FouthGuideMask", menu.FouthTaskShopGuide3, "zhezhao");
+        ConfirmBuyPanelObject("FouthGuideConfirm", menu.FouthTaskShopGuide3, menu, "FouthGuideFlowThree").gameObject.SetActive(true);
 
         menu.splashPage = Sprite("splashPage", root, "splash").gameObject;
         menu.SplashPic = Add<UITexture>("SplashPic", menu.splashPage);
@@ -157,8 +163,65 @@ public static partial class Scenes
         return select.gameObject;
     }
 
+    /// <summary>A shop item: title, level, price, icon and the rest; a tap runs target's method.</summary>
+    static ShopItemAction ShopItem(string name, GameObject parent, MonoBehaviour target, string method)
+    {
+        ShopItemAction item = Add<ShopItemAction>(name, parent);
+        item.gameObject.AddComponent<UISprite>().spriteName = "shangdian-ban";
+        item.ItemCollider = item.gameObject.AddComponent<BoxCollider>();
+        item.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(target ?? item, method));
+        item.ItemTitle = Label("ItemTitle", item.gameObject);
+        item.Level = Label("Level", item.gameObject);
+        item.Price = Label("Price", item.gameObject);
+        item.ItemIcon = Sprite("ItemIcon", item.gameObject, "");
+        item.DiscountBg = Sprite("DiscountBg", item.gameObject, "zhekou", false).gameObject;
+        item.Arrow = Sprite("Arrow", item.gameObject, "jiantou-shengji");
+        item.DiamondNum = Label("DiamondNum", item.gameObject);
+        item.moneyIcon = Sprite("MoneyIcon", item.gameObject, "");
+        return item;
+    }
+
+    static GameObject ShopPanelObject(GameObject root, EntranceController menu)
+    {
+        ShopPanel shop = Add<ShopPanel>("ShopPanel", root);
+        shop.ShopPanelGB = shop.gameObject;
+        shop.ShopItemPre = Resources.Load("ShopItemPre");
+        shop.CashItemPre = Resources.Load("CashItemPre");
+        shop.TopSprite = Sprite("TopSprite", shop.gameObject, "shangdian-biaoti", false).gameObject;
+        shop.Diamond = Label("Diamond", shop.gameObject);
+        shop.ShopItemCollection = Add<UIGrid>("ShopItemCollection", shop.gameObject).gameObject;
+        shop.RechargeCollection = Add<UIGrid>("RechargeCollection", shop.gameObject, false).gameObject;
+        shop.DiamondPricePart = Obj("DiamondPricePart", shop.gameObject);
+        shop.TagButtonFather = Obj("TagButtonFather", shop.gameObject);
+        TagButtonAction furnitureTag = Tag("FurnitureTag", shop, 1);
+        TagButtonAction goldTag = Tag("GoldTag", shop, 0);
+        furnitureTag.AnotherTag = goldTag.gameObject;
+        goldTag.AnotherTag = furnitureTag.gameObject;
+        foreach (TagButtonAction tag in new[] { furnitureTag, goldTag })
+        {
+            UIButton button = tag.GetComponent<UIButton>();
+            button.onClick.Add(new EventDelegate(tag, "ChangeTagState"));
+            button.onClick.Add(new EventDelegate(tag.AnotherTag.GetComponent<TagButtonAction>(), "ChangedBy"));
+        }
+        shop.RechargeTagBtn = goldTag.GetComponent<UIButton>();
+        shop.CloseBtn = Button("ShopCloseBtn", shop.gameObject, "guanbi", menu, "CloseShopPanel").gameObject;
+        return shop.gameObject;
+    }
+
+    static TagButtonAction Tag(string name, ShopPanel shop, int state)
+    {
+        UIButton button = Button(name, shop.TagButtonFather, name == "GoldTag" ? "jinbi-biaoqian" : "jiaju-biaoqian", shop, "ChangeShopPage");
+        TagButtonAction tag = button.gameObject.AddComponent<TagButtonAction>();
+        tag.state = state;
+        button.gameObject.AddComponent<UIToggle>();
+        tag.TageLabel = Label(name + "Label", button.gameObject, name == "GoldTag" ? "金币" : "家具").gameObject;
+        return tag;
+    }
+
     static void RegisterPrefabs()
     {
+        Engine.RegisterPrefab("ShopItemPre", () => ShopItem("ShopItemPre", null, null, "OpenConfirmBuyPanel").gameObject);
+        Engine.RegisterPrefab("CashItemPre", () => ShopItem("CashItemPre", null, null, "OpenConfirmBuyPanel").gameObject);
         Engine.RegisterPrefab("TaskPageFlage", () =>
         {
             GameObject flag = Sprite("TaskPageFlage", null, "yebiao").gameObject;

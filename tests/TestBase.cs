@@ -48,5 +48,13 @@ public abstract class TestBase
         return output.ToString();
     }
 
+    /// <summary>Runs a test that buys furniture, then puts the save's furniture back for the next tests.</summary>
+    protected static void KeepingFurniture(Action test)
+    {
+        var furniture = new System.Collections.Generic.Dictionary<int, ShopitemModel>(SaveDataManager.Instance.currentFurnitureDictionary);
+        try { test(); }
+        finally { SaveDataManager.Instance.currentFurnitureDictionary = furniture; }
+    }
+
     protected static bool Active(string name) => GameObject.Find(name) != null;
 }
