@@ -139,8 +139,7 @@ public static partial class Scenes
         game.ItemDescribe = Label("ItemDescribe", game.ShortMailRechargeBox);
         game.ItemIcon = Sprite("ItemIcon", game.ShortMailRechargeBox, "");
         Button("ShortMailBuyBtn", game.ShortMailRechargeBox, "goumai", game, "ExcuteShortMailBuy");
-        Button("ShortMailCancelBtn", game.ShortMailRechargeBox, "quxiao", game, "OpenCloseShortMailRechargeBox")
-            .onClick.Add(new EventDelegate(game, "OpenCloseShortMailConfirmCancel"));
+        Button("ShortMailCancelBtn", game.ShortMailRechargeBox, "quxiao", game, "ExcuteShortMailCancel");
         game.ShortMailConfirmCancel = Sprite("ShortMailConfirmCancel", root, "duanxin-quxiao", false).gameObject;
         game.ConfirmCancelText = Label("ConfirmCancelText", game.ShortMailConfirmCancel);
         Button("ShortMailCancelOK", game.ShortMailConfirmCancel, "queding", game, "OpenCloseShortMailConfirmCancel");

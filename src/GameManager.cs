@@ -1142,6 +1142,16 @@ public class GameManager : MonoBehaviour {
         }
     }
     /// <summary>
+    /// 点击短信购买的取消事件方法
+    /// </summary>
+    public void ExcuteShortMailCancel()
+    {
+        if (PromoteCancelEvent != null)
+        {
+            PromoteCancelEvent();
+        }
+    }
+    /// <summary>
     /// 由于点击购买按钮leftbuy的点击事件执行OpenCloseShortMailRechargeBox方法之后又执行ShortMailBuyInGame方法则原先购买按钮附带的
     /// 单次购买委托事件就没有被置空所以要对包含ConfirmCancelTip()方法点击购买（leftbuy）的委托事件做单独的置空处理
     /// </summary>
