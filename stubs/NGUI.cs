@@ -80,8 +80,6 @@ public class UICenterOnChild : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-    public Arrangement arrangement;
     public float cellWidth = 200;
     public float cellHeight = 200;
     public int maxPerLine;
@@ -100,9 +98,7 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
             int line = maxPerLine > 0 ? i / maxPerLine : 0, cell = maxPerLine > 0 ? i % maxPerLine : i;
-            list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cell * cellWidth, -line * cellHeight, 0)
-                : new Vector3(line * cellWidth, -cell * cellHeight, 0);
+            list[i].localPosition = new Vector3(cell * cellWidth, -line * cellHeight, 0);
         }
     }
 }

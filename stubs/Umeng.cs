@@ -9,12 +9,10 @@ namespace Umeng
 {
     public static class Analytics
     {
-        public static string AppKey { get; private set; }
         public static string ChannelId { get; private set; }
 
         public static void StartWithAppKeyAndChannelId(string appKey, string channelId)
         {
-            AppKey = appKey;
             ChannelId = channelId;
             Debug.Log("Umeng: started on channel " + channelId);
         }

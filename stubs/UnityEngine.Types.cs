@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3
@@ -73,7 +72,6 @@ namespace UnityEngine
         public static void InitState(int seed) { rng = new System.Random(seed); }
         /// <summary>The integer form excludes max, as Unity's does; an empty range gives min.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public static class Time
@@ -81,7 +79,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public static class Debug
@@ -90,7 +87,7 @@ namespace UnityEngine
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -104,7 +101,7 @@ namespace UnityEngine
         public static int height => 640;
     }
 
-    public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, Unknown }
+    public enum SystemLanguage { Chinese, English, Japanese, Korean, Unknown }
 
     public class Texture : Object { }
 

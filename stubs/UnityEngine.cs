@@ -40,7 +40,6 @@ namespace UnityEngine
             Engine.TransformOf(copy).position = position;
             return copy;
         }
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => Engine.SceneComponents(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.SceneComponents(typeof(T)).Cast<T>().ToArray();
@@ -54,7 +53,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             objectName = name;
@@ -123,7 +121,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
     }
 
     public class Behaviour : Component
@@ -134,7 +131,6 @@ namespace UnityEngine
             get => isEnabled;
             set { if (isEnabled == value) return; isEnabled = value; if (owner != null) Engine.Refresh(owner, false); }
         }
-        public bool isActiveAndEnabled => enabledCalled;
     }
 
     public class Coroutine { }
@@ -259,11 +255,8 @@ namespace UnityEngine
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString());
-        public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s", value);
         public static int GetInt(string key, int defaultValue = 0) => Get(key, "i") is string s ? int.Parse(s) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) =>
-            Get(key, "f") is string s ? float.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key, "s") ?? defaultValue;
     }
 
@@ -345,7 +338,6 @@ namespace UnityEngine
             foreach (Action action in posted.ToList()) { posted.Remove(action); action(); }
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
             foreach (Component c in components.ToList())
                 if (!c.IsDead && c.enabledCalled && !c.started) { c.started = true; Call(c, "Start"); }
             foreach (Component c in components.ToList())
