@@ -42,6 +42,19 @@ public class LevelTests : TestBase
     }
 
     [Fact]
+    public void BoardTakesSixAndAnUnknownRecipeCooksDarkFood()
+    {
+        GameManager game = StartLevelOne();
+        Type("send TaskAimsOK OnClick", "send ButtonSprite OnClick", "send ButtonSprite OnClick", "send ButtonSprite OnClick", "wait 2.1");
+        for (int i = 0; i < 6; i++) Type("send Box2 OnClick");
+        Assert.Equal(0, game.getMarkBoardFreeCount());
+        Assert.Contains("菜板已达上限！", Type("send Box1 OnClick", "show SimpleMessageBox"));
+        Assert.Equal("19", GameObject.Find("Box1").GetComponent<BurdeningMaterial>().materialCountLabel.text);
+        Type("send markButton OnClick", "wait 3");
+        Assert.Contains(Object.FindObjectsOfType<ChainFood>(), food => food.ID == StaticDataManager.failFoodID);
+    }
+
+    [Fact]
     public void ResultCountsStarsSavesAWinAndTipsALoss()
     {
         GameManager game = StartLevelOne();

@@ -37,4 +37,19 @@ public class SaveTests : TestBase
         Assert.Equal(furniture[1].ID, next.loadCurrentFurniture()[1].ID);
         Assert.Equal(furniture[1]._Name, next.currentFurnitureDictionary[1]._Name);
     }
+
+    [Fact]
+    public void PaidLevelsStayShutUntilBought()
+    {
+        var save = new SaveDataManager();
+        save.loadCompleteTasks();
+        save.UnLock40Task();
+        Assert.Equal(40, save.NewestPayedTask);
+        save.OnFinishTask(40, 1, 300);
+        Assert.Equal(40, save.completeTasksList.Count);
+        save.NewestPayedTask = 45;
+        save.OnFinishTask(40, 2, 300);
+        Assert.Equal(41, save.completeTasksList.Count);
+        Assert.Equal("End", PlayerPrefs.GetString(StaticDataManager.FirstGuideShowed));
+    }
 }
