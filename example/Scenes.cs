@@ -252,11 +252,9 @@ public static partial class Scenes
         });
         Engine.RegisterPrefab("PayedLock", () =>
         {
-            PayedLockAction payedLock = Add<PayedLockAction>("PayedLock", null);
-            payedLock.gameObject.AddComponent<UISprite>().spriteName = "fufei-suo";
-            payedLock.gameObject.AddComponent<BoxCollider>();
-            payedLock.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(payedLock, "OpenConfirmUnlockPanel"));
-            return payedLock.gameObject;
+            UIButton button = Button("PayedLock", null, "fufei-suo", null, null);
+            button.onClick.Add(new EventDelegate(button.gameObject.AddComponent<PayedLockAction>(), "OpenConfirmUnlockPanel"));
+            return button.gameObject;
         });
         Engine.RegisterPrefab("Prefabs/Chain", () => Sprite("Chain", null, "lianzi").gameObject);
         Engine.RegisterPrefab("ChainFood", () =>
@@ -267,11 +265,9 @@ public static partial class Scenes
         });
         Engine.RegisterPrefab("Prefabs/SettlementGoldRoot", () =>
         {
-            SettlementGold gold = Add<SettlementGold>("SettlementGoldRoot", null);
-            gold.gameObject.AddComponent<UISprite>().spriteName = "jinbi";
-            gold.gameObject.AddComponent<BoxCollider>();
-            gold.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(gold, "click"));
-            return gold.gameObject;
+            UIButton button = Button("SettlementGoldRoot", null, "jinbi", null, null);
+            button.onClick.Add(new EventDelegate(button.gameObject.AddComponent<SettlementGold>(), "click"));
+            return button.gameObject;
         });
         Engine.RegisterPrefab("Prefabs/GuestStateRoot", () =>
         {
