@@ -102,7 +102,7 @@ public class BurdeningMaterial : MonoBehaviour {
 		if(CalledToDisable <= 0)
 		{
 			materialSprite.color = Color.white;
+			numBg.color = Color.white;
 		}
-		numBg.color = Color.white;
 	}
 }

@@ -360,6 +360,7 @@ public class GameManager : MonoBehaviour {
                     GameObject lastChain = chainList[chainList.Count - 1];
                     tempChain.transform.localPosition = lastChain.transform.localPosition + new Vector3(chainLength, 0, 0);
                     chainList.Add(tempChain);
+                    i--;
                 }
             }
         }
@@ -616,7 +617,7 @@ public class GameManager : MonoBehaviour {
 
     public void AddCurrentGold(int gold) {
         currentGold += (int)gold;
-        currentGoldLabel.text = currentGold + "/" + taskGold;
+        currentGoldLabel.text = currentGold + "/" + currentTasksMode.Turnover;
         PlusOrSub = 1;
         TaskGold = (int)gold;
     }
@@ -647,19 +648,19 @@ public class GameManager : MonoBehaviour {
                 if (taskGold >= currentTasksMode.Turnover)
                 {
                     MainPageGold.text = taskGold.ToString();
-                    ManiPageGoldTarget.text = "/" + currentTasksMode.Turnover;
+                    ManiPageGoldTarget.text = "/" + currentTasksMode.Turnover2;
                     MainPageGold.color = Color.green;
                 }
                 if (taskGold >= currentTasksMode.Turnover2)
                 {
                     MainPageGold.text = taskGold.ToString();
-                    ManiPageGoldTarget.text = "/" + currentTasksMode.Turnover;
+                    ManiPageGoldTarget.text = "/" + currentTasksMode.Turnover3;
                     MainPageGold.color = Color.green;
                 }
             }
             else
             {
-                MainPageGold.text = currentGold.ToString();
+                MainPageGold.text = taskGold.ToString();
             }
             taskGoldScrollBar.barSize =barSize;
         }
@@ -876,6 +877,7 @@ public class GameManager : MonoBehaviour {
     public void gameOver() {
 
         isShopOpen = false;
+        CancelInvoke("taskTimeCountdown");
         if (IsInvoking("createGuest")) {
             CancelInvoke("createGuest");
         }

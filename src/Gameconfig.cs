@@ -132,9 +132,7 @@ public class Gameconfig : csvDataParent
     public override float getFloat(int num, string typeName)
     {
         string str = get(num, typeName);
-        // float.Parse follows the current culture. Under a culture that uses a comma as the
-        // decimal mark, "1.5" is not read as one and a half.
-        return float.Parse(str);
+        return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
     }
 
 }

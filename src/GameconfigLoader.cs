@@ -23,7 +23,7 @@ public class GameconfigLoader
 				{
 					GameconfigModel o = new GameconfigModel();
 					o.Key = g.get(i,"Key");
-					// Value is parsed as float with the current culture and throws on non-numeric
+					// Value is parsed as float with the invariant culture and throws on non-numeric
 					// cells.
 					o.Value = g.getFloat(i,"Value");
 					o.Note = g.get(i,"Note");

@@ -114,12 +114,11 @@ public class Guest : MonoBehaviour {
 	
 	/// <summary>
 	/// Shows patience as six pips, one hidden per sixth of waitTime spent; e.g. waitTime 60 hides a
-	/// pip every 10 seconds. waitTime under 6 makes onePiece zero and divides by zero.
+	/// pip every 10 seconds.
 	/// </summary>
 	public void setGuestPatience()
 	{
-		int onePiece = waitTime / 6;
-		int currentPatienceCount = (waitTime - currentWaitTime) / onePiece;
+		int currentPatienceCount = (waitTime - currentWaitTime) * 6 / waitTime;
 		int activePatienceCount = 0;
 		for (int i = 0; i < guestState.guestPatienceList.Count; i++) {
 			if(guestState.guestPatienceList[i].gameObject.activeSelf)

@@ -15,7 +15,7 @@ public class GuestManager : MonoBehaviour{
         get
         {
             if (_instance == null)
-                _instance = new GuestManager();
+                _instance = new GameObject("GuestManager").AddComponent<GuestManager>();
             return _instance;
         }
     }

@@ -120,8 +120,7 @@ public class NewPlayerGuideController : MonoBehaviour
         CurrentGuideMode = GuideMode.NewFoodGuid;
 
         MaterialIDs = ids;
-        // The walkthrough keeps its step index between calls, so a second new-food guide resumes
-        // from the old step.
+        GuideNewFoodStep = 0;
         GameObject go = BurdeningBoxManager.Instance.GetMaterialObjectByID(MaterialIDs[GuideNewFoodStep]);
         //get highlight panel and add guide button
         GuideManager.GetInstance().SetCaller(gameObject,"OnClicked");

@@ -63,7 +63,7 @@ public static class SceneSwitchManager
     /// </summary>
 	public static bool PlayNextTask()
     {
-        if (Tasks.Instance().num() < TaskDataManager.GetInstance().GetSelectedTaskID())
+        if (Tasks.Instance().num() <= TaskDataManager.GetInstance().GetSelectedTaskID())
         {
             return false;
         }

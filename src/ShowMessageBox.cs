@@ -17,11 +17,13 @@ public class ShowMessageBox : MonoBehaviour {
 	public GameObject ConfirmCancelBtn;
 	public GameObject ConfirmSureBtn;
 	public GameObject RechargeWaitingBox;//充值进度条
+	Vector3 ConfirmSureBtnPosition;
 	
 	void Start () {
 		if (Instance == null) {
 			Instance = this;
 		}
+		ConfirmSureBtnPosition = ConfirmSureBtn.transform.localPosition;
 	}
 	
 	void Update () {
@@ -49,6 +51,8 @@ public class ShowMessageBox : MonoBehaviour {
 	public void ConfirmMessage (string _message) {
 		ConfirmMessageBox.SetActive(true );
 		ConfirmMessageLabel.text = _message;
+		ConfirmCancelBtn.SetActive(true);
+		ConfirmSureBtn.transform.localPosition = ConfirmSureBtnPosition;
 	}
 	
 	public void ConfirmMessage (string _message, int ifOneSureBtn) {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -16,6 +18,17 @@ public class DataTests : TestBase
         Assert.True(models.cashShopModelList.Count > 0 && models.customerModelList.Count > 0 && models.mianbaModelList.Count > 0);
         Assert.True(models.shopitemModelList.Count > 0 && models.shopitem_APKModelList.Count > 0);
         Assert.Equal(3f, models.gameconfigModelDictionary["Punish"].Value);
+
+        // Settings read the same under a culture with a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        var config = new Dictionary<string, GameconfigModel>();
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            GameconfigLoader.load(new List<GameconfigModel>(), config);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(1.5f, config["FastBuyCD"].Value);
 
         TasksModel level1 = models.tasksModelDictionary[9001];
         Assert.Equal("2001_20|2005_10", level1.MaterialID);

@@ -39,6 +39,13 @@ public class LevelTests : TestBase
         Type("send SettlementGoldRoot(Clone) OnClick");
         Assert.InRange(game.taskGold, 1, 25);
         Assert.Equal(game.taskGold.ToString(), game.MainPageGold.text);
+
+        // A wait time that six does not divide still takes the pips down one by one.
+        Guest guest = game.guestList.Find(g => g.isWait);
+        guest.WaitTime = 10;
+        Type("wait 10.1");
+        Assert.Equal(0, guest.guestState.getPatienceCount());
+        Assert.Equal(1, game.DissatisfactionCount);
     }
 
     [Fact]
@@ -63,7 +70,9 @@ public class LevelTests : TestBase
         game.AddCurrentGold(240);
         game.gameOver();
         Assert.True(Active("ShopCloseNotic"));
+        int timeLeft = game.taskTime;
         Type("wait 50");
+        Assert.Equal(timeLeft, game.taskTime);
         Assert.True(Active("FirstRechargeBox") && Active("WinPanelAndroid"));
         Assert.Equal(3, SaveDataManager.Instance.completeTasksList[0]);
         Assert.True(SaveDataManager.Instance.completeTasksList.Count >= 2);
@@ -83,5 +92,9 @@ public class LevelTests : TestBase
 
         Type("send LosePanelAndroidMenu OnClick");
         Assert.Equal("Entrance", Application.loadedLevelName);
+
+        // After the last level there is no next one to start.
+        TaskDataManager.GetInstance().SetSelectedTaskID(Tasks.Instance().num());
+        Assert.False(SceneSwitchManager.PlayNextTask());
     }
 }

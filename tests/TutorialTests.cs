@@ -34,6 +34,10 @@ public class TutorialTests : TestBase
         Assert.Equal(1, Time.timeScale);
         Assert.False(Active("FirstGuidePanel"));
 
+        // A second walkthrough in the same scene starts again at the first ingredient.
+        NewPlayerGuideController.NewFoodGuide(new[] { "2001", "2005" });
+        Assert.Equal(firstBox.transform.position, GameObject.Find("ButtonSprite").transform.position);
+
         Type("send PauseBtn OnClick", "send SettingCloseBtn OnClick");
         TaskDataManager.GetInstance().OnClickTask(2);
         Type("wait 0.2");
