@@ -55,7 +55,7 @@ public class CookbookPanel : MonoBehaviour {
 	
 	private int IndexMax = 1;
 	
-	private int NoodelMaxCount = 1;	
+	private int NoodleMaxCount = 1;	
 
 	// Use this for initialization
 	void Awake () {
@@ -71,7 +71,7 @@ public class CookbookPanel : MonoBehaviour {
 		// Noodle IDs start at 1001, so noodle 1005 gives 5 recipes and opens at index 5. Noodle
 		// 1006 gives 6 recipes and opens at index 5, because an even noodle sits on the right
 		// page.
-		NoodelMaxCount = LatestNoodle -1001+1; 
+		NoodleMaxCount = LatestNoodle -1001+1; 
 		NewNoodleIndex = LatestNoodle-1000;
 		if(remainder == 0){		//为偶数
 			NewNoodleIndex --;
@@ -119,16 +119,16 @@ public class CookbookPanel : MonoBehaviour {
 	public void downPageButtonClick () {
 		// Stops paging once the current spread already reaches the last recipe. With 5 recipes the
 		// last spread is 5; with 6 it is 5–6.
-		if(NoodelMaxCount %2 == 1)		//最大食谱数目是奇数
+		if(NoodleMaxCount %2 == 1)		//最大食谱数目是奇数
 		{
-			if(startIndex >= NoodelMaxCount || startIndex + 1 >= NoodelMaxCount)
+			if(startIndex >= NoodleMaxCount || startIndex + 1 >= NoodleMaxCount)
 			{
 				return;
 			}
 		}
 		else
 		{
-			if(startIndex >= NoodelMaxCount || startIndex + 2>= NoodelMaxCount)
+			if(startIndex >= NoodleMaxCount || startIndex + 2>= NoodleMaxCount)
 			{
 				return;
 			}
@@ -151,10 +151,10 @@ public class CookbookPanel : MonoBehaviour {
 		{
 			UpButton.SetActive(false);		
 		}
-		Debug.Log(startIndex.ToString() + NoodelMaxCount.ToString() + "翻页测试");
-		if(NoodelMaxCount %2 == 1)		//最大食谱数目是奇数
+		Debug.Log(startIndex.ToString() + NoodleMaxCount.ToString() + "翻页测试");
+		if(NoodleMaxCount %2 == 1)		//最大食谱数目是奇数
 		{
-			if(startIndex >= NoodelMaxCount || startIndex + 1 >= NoodelMaxCount)
+			if(startIndex >= NoodleMaxCount || startIndex + 1 >= NoodleMaxCount)
 			{
 				DownButton.SetActive(false);
 			}
@@ -165,7 +165,7 @@ public class CookbookPanel : MonoBehaviour {
 		}
 		else
 		{
-			if(startIndex >= NoodelMaxCount || startIndex + 2>= NoodelMaxCount)
+			if(startIndex >= NoodleMaxCount || startIndex + 2>= NoodleMaxCount)
 			{
 				DownButton.SetActive(false);
 			}
@@ -182,7 +182,7 @@ public class CookbookPanel : MonoBehaviour {
 		for (int i = 0; i < 2; i++) {
 			// If the recipe count is odd, the right page of the last spread has no recipe and is
 			// hidden.
-			if(localStartIndex > NoodelMaxCount){
+			if(localStartIndex > NoodleMaxCount){
 				if(materialGameObject[i].activeSelf){
 					materialGameObject[i].SetActive(false);
 				}

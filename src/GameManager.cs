@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour {
     private List<int> markBoardMaterialIDList = new List<int>();
     private float CreateDeltaTime;
     private float CookingTimeLength;
-    private float FoodOnChanDeltaTimeFlag;
+    private float FoodOnChainDeltaTime;
     public UILabel FastSendCost;
     public GameObject FastSendButton;
     public UILabel FreeSendLabel;
@@ -289,9 +289,9 @@ public class GameManager : MonoBehaviour {
         }
         if (isMoveChain) {
             //controll the food create
-            FoodOnChanDeltaTimeFlag += Time.deltaTime;
-            if (FoodOnChanDeltaTimeFlag > CreateDeltaTime) {
-                FoodOnChanDeltaTimeFlag -= CreateDeltaTime;
+            FoodOnChainDeltaTime += Time.deltaTime;
+            if (FoodOnChainDeltaTime > CreateDeltaTime) {
+                FoodOnChainDeltaTime -= CreateDeltaTime;
                 PutFoodOnChain();
             }
 
@@ -311,7 +311,7 @@ public class GameManager : MonoBehaviour {
                             guest.isWait = false;
                             FoodsOnChain[i].noodleMode = null;
                             FoodsOnChain[i].foodSprite.color = new Color(1, 1, 1, 0);
-                            guest.guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.Eat);
+                            guest.guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.Eat);
                         }
                     }
                 }
@@ -321,7 +321,7 @@ public class GameManager : MonoBehaviour {
                 if (FoodsOnChain[i].transform.localPosition.x <= FoodDeletePosition.transform.localPosition.x - 90) {
                     if (FoodsOnChain[i].foodSprite.color == Color.white) {
                         //回收食物
-                        MoveFoodToBegining(FoodsOnChain[i]);
+                        MoveFoodToBeginning(FoodsOnChain[i]);
                         FoodsOnChain.RemoveAt(i);
                         i--;
                     }
@@ -387,7 +387,7 @@ public class GameManager : MonoBehaviour {
         guest.transform.localScale = Vector3.one;
         guest.transform.position = chairTransform.position;
         GuestAnimatorManager animatorManager = guest.GetComponentInChildren<GuestAnimatorManager>();
-        animatorManager.playAciotn(GuestAnimatorManager.PlayerAction.ToWait1);
+        animatorManager.playAction(GuestAnimatorManager.PlayerAction.ToWait1);
         guest.isWait = true;
         guest.OnGuestEnter();
 
@@ -397,17 +397,17 @@ public class GameManager : MonoBehaviour {
         guest.guestState.transform.localPosition = new Vector3(0,210,0);
         guest.guestState.gameObject.SetActive(true);
 
-        if (IsFirstFuestCreated) {
+        if (IsFirstGuestCreated) {
             guest.setWantToEatFood();
         }
         else {
             guest.setWantToEatFood(ModelManager.Instance.tasksModelDictionary[currentTaskID].NewNoodle);
-            IsFirstFuestCreated = true;
+            IsFirstGuestCreated = true;
         }
 
         guestList.Add(guest);
     }
-    private void MoveFoodToBegining(ChainFood food) {
+    private void MoveFoodToBeginning(ChainFood food) {
         food.transform.localPosition = new Vector3(0, 12, 0);
         FoodsWaitingOn.Add(food);
         ChainFood firstFood = FoodsWaitingOn[0];
@@ -415,7 +415,7 @@ public class GameManager : MonoBehaviour {
         FoodsWaitingOn[FoodsWaitingOn.Count - 1] = firstFood;
     }
 
-    private bool IsFirstFuestCreated;
+    private bool IsFirstGuestCreated;
 
     protected void startGame() {
         Guest.BeginToComeIn();
@@ -490,12 +490,12 @@ public class GameManager : MonoBehaviour {
         guest.guestState.transform.localPosition = new Vector3(0,210,0);
         guest.guestState.gameObject.SetActive(false);
 
-        if (IsFirstFuestCreated) {
+        if (IsFirstGuestCreated) {
             guest.setWantToEatFood();
         }
         else {
             guest.setWantToEatFood(ModelManager.Instance.tasksModelDictionary[currentTaskID].NewNoodle);
-            IsFirstFuestCreated = true;
+            IsFirstGuestCreated = true;
         }
 
         guestList.Add(guest);

@@ -25,9 +25,9 @@ public class Guest : MonoBehaviour {
 		InvokeRepeating("waitCountdown", 1, 1);
 	}
 
-	public void SetTable(ChairsTable tabel)
+	public void SetTable(ChairsTable table)
 	{
-		Table = tabel;
+		Table = table;
 	}
 	public void OnGuestEnter()
 	{
@@ -45,7 +45,7 @@ public class Guest : MonoBehaviour {
 				OnGuestBeginLeave();
 				CancelInvoke("waitCountdown");
 				isCalledToLeave = true;
-				guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.Leave);
+				guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.Leave);
 				return;
 			}			
 			currentWaitTime -= 1;
@@ -54,13 +54,13 @@ public class Guest : MonoBehaviour {
 				OnGuestBeginLeave();
 				CancelInvoke("waitCountdown");
 				GameManager.Instance.DissatisfactionCount++;
-				guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.AngryLeave);
+				guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.AngryLeave);
 			} else if (currentWaitTime <= waitTime / 3) {
 				// The Eat and Leave checks stop a wait animation from cutting into them.
 				if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Wait_3")) {
 					if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Eat")) {
 						if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Leave")) {
-							guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.ToWait3);
+							guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.ToWait3);
 						}
 					}
 				}
@@ -68,7 +68,7 @@ public class Guest : MonoBehaviour {
 				if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Wait_2")) {
 					if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Eat")) {
 						if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Leave")) {
-							guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.ToWait2);
+							guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.ToWait2);
 						}
 					}
 				}
@@ -77,7 +77,7 @@ public class Guest : MonoBehaviour {
 
 					if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Eat")) {
 						if (!guestAnimatorManager.animator.GetCurrentAnimatorStateInfo(0).IsName ("Leave")) {
-							guestAnimatorManager.playAciotn(GuestAnimatorManager.PlayerAction.ToWait1);
+							guestAnimatorManager.playAction(GuestAnimatorManager.PlayerAction.ToWait1);
 						}
 					}
 				}
@@ -109,7 +109,7 @@ public class Guest : MonoBehaviour {
 	public void setWantToEatFood(int NoodleID)
 	{
 		wantToEatFoodModel = ModelManager.Instance.noodleModelDictionary[NoodleID];
-		guestState.setSantToEatFoodSprite(wantToEatFoodModel.ResourcesName);
+		guestState.setWantToEatFoodSprite(wantToEatFoodModel.ResourcesName);
 	}
 	
 	/// <summary>

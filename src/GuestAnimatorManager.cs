@@ -28,7 +28,7 @@ private const float defaultEatTimeLength = 1;
 /// controller's transition conditions. Eat has no clip end to poll, so EatFinish runs on a fixed
 /// timer instead.
 /// </summary>
-public void playAciotn(PlayerAction playerAction)
+public void playAction(PlayerAction playerAction)
 {
     animator.SetInteger("Action", (int)playerAction);
     animator.SetTrigger("Trigger");
@@ -40,7 +40,7 @@ public void playAciotn(PlayerAction playerAction)
 
 public void ComeFinish()
 {
-    playAciotn(PlayerAction.ToWait1);
+    playAction(PlayerAction.ToWait1);
     guest.isWait = true;
     guest.guestState.gameObject.SetActive(true);
     guest.OnGuestEnter();
@@ -48,7 +48,7 @@ public void ComeFinish()
 
 public void FinishCome()
 {
-    playAciotn(PlayerAction.ToWait1);
+    playAction(PlayerAction.ToWait1);
     guest.isWait = true;
     guest.guestState.gameObject.SetActive(true);
     guest.OnGuestEnter();
@@ -58,7 +58,7 @@ public void EatFinish()
 {
     guest.isWait = false;
     GameManager.Instance.SatisfactionCount++;
-    playAciotn(PlayerAction.Leave);
+    playAction(PlayerAction.Leave);
     guest.OnGuestBeginLeave();
 }
 

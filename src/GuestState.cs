@@ -13,7 +13,7 @@ public class GuestState : MonoBehaviour {
 		guestPatienceList = guestPatienceGrid.GetChildList ();
 	}
 
-	public void setSantToEatFoodSprite(string spriteName)
+	public void setWantToEatFoodSprite(string spriteName)
 	{
 		wantToEatFoodSprite.spriteName = spriteName;
 	}

@@ -38,7 +38,7 @@ public class I18N
 
    
 
-    #region newdefie
+    #region 单实例
     /// <summary>
     /// Locale問わず唯一のインスタンスを返却するシングルトン
     /// </summary>

@@ -122,7 +122,7 @@ public class ModelManager
     private ModelManager() { }
     #endregion
 
-    #region 初始化CVS配制类,填充类里数据
+    #region 初始化CSV配制类,填充类里数据
 
 
     /// <summary>

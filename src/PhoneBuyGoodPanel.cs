@@ -21,7 +21,7 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 	/// phone has no such entry.
 	/// </summary>
 	private	float	SendMaterialTimeLength ;
-	private int SendImmediatelyCast;
+	private int SendImmediatelyCost;
 
 	public class BuyMaterialCooldown
 	{
@@ -39,14 +39,14 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 	{
 		Instance = this;
 		//获得 送达物品 时间缩短比例
-		int PhiveID = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Phone].ID;
-		ShopitemModel Phive = ModelManager.Instance.shopitemModelDictionary[PhiveID];
+		int PhoneID = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Phone].ID;
+		ShopitemModel PhoneModel = ModelManager.Instance.shopitemModelDictionary[PhoneID];
 		// Type and Value are parallel '|'-separated lists, so index i in Type pairs with index i
 		// in Value. A single-entry Type with no '|' is skipped, which leaves the delay at 0.
-		if ( Phive.Type.Contains("|") ) 
+		if ( PhoneModel.Type.Contains("|") ) 
 		{
-			string[] Type = Phive.Type.Split('|');
-			string[] ValueArray = Phive.Value.Split('|');
+			string[] Type = PhoneModel.Type.Split('|');
+			string[] ValueArray = PhoneModel.Value.Split('|');
 			for(int i = 0 ; i < Type.Length ; i++)
 			{
 				if(Type[i] == "8")
@@ -62,10 +62,10 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 		if( SendMaterialTimeLength > 0.01f )
 		{
 			//获得 立刻送达 消费钱数
-			SendImmediatelyCast = ModelManager.Instance.tasksModelDictionary[TaskDataManager.GetInstance().GetSelectedTaskID() + 9000].FastBuy;
+			SendImmediatelyCost = ModelManager.Instance.tasksModelDictionary[TaskDataManager.GetInstance().GetSelectedTaskID() + 9000].FastBuy;
 		}
 
-		Debug.Log("SendMaterialTimeLength = " + SendMaterialTimeLength +" PhoneID = "+ PhiveID);
+		Debug.Log("SendMaterialTimeLength = " + SendMaterialTimeLength +" PhoneID = "+ PhoneID);
 	}
 
 	// Use this for initialization
@@ -153,7 +153,7 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 			// Buying is enabled only when the material is not cooling down and its stock is below
 			// MtrlMaxCountToCancelSend. Otherwise the item is marked full and only its background
 			// collider takes clicks.
-			if (!isCoolDown && IsMtrlMax(materialModel.ID))
+			if (!isCoolDown && IsMtrlBelowMax(materialModel.ID))
 			{
 				item.goodSelectRootBackground.spriteName = "dianhuadinggou-anniu3";
 				item.goodSelectRootBoxCollider.enabled = true;
@@ -171,10 +171,9 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, this returns true while stock is below the cap, meaning more can still be
-	/// ordered.
+	/// True while stock is below the cap, meaning more can still be ordered.
 	/// </summary>
-	bool IsMtrlMax(int ID)
+	bool IsMtrlBelowMax(int ID)
 	{
 		int count = BurdeningBoxManager.Instance.GetMtrlCountByID(ID);
 		return count < StaticDataManager.MtrlMaxCountToCancelSend;
@@ -261,7 +260,7 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 			closeButtonClick();
 			// This runs after closing the panel. Deactivating the GameObject does not stop this
 			// method from finishing.
-			GameManager.Instance.SubCurrentGold(SendImmediatelyCast);
+			GameManager.Instance.SubCurrentGold(SendImmediatelyCost);
 
 			if (!IsInvoking("BuyMaterialCooldownCountdown"))
 			{
@@ -301,7 +300,7 @@ public class PhoneBuyGoodPanel : MonoBehaviour
 					GoodItem goodItem = goodItemList[j];
 					if (goodItem.materialModel != null)
 					{
-						if (goodItem.materialModel.ID == item.ID && IsMtrlMax(item.ID))
+						if (goodItem.materialModel.ID == item.ID && IsMtrlBelowMax(item.ID))
 						{
 							goodItem.goodSelectRootBackground.spriteName = "dianhuadinggou-anniu3";
 							goodItem.goodSelectRootBoxCollider.enabled = true;

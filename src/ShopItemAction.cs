@@ -70,13 +70,13 @@ public class ShopItemAction : MonoBehaviour {
 	public void OpenConfirmBuyPanel () {
 		switch (ItemOrRecharge) {
 		case 1:
-			ConfirmBuyPanel componet = ShowMessageBox.Instance.ConfirmBuyPanel.GetComponent<ConfirmBuyPanel>();
+			ConfirmBuyPanel component = ShowMessageBox.Instance.ConfirmBuyPanel.GetComponent<ConfirmBuyPanel>();
 			ShowMessageBox.Instance.ConfirmBuyPanel.SetActive(true );
-			componet.buyBtnEvent = OnClickAction;
-			componet.ItemIcon.spriteName = ItemModelForThis.ICON;
-			componet.ItemIcon.MakePixelPerfect();
-			componet.ItemPrice.text = ItemModelForThis.Cost.ToString() + "元";
-			componet.ItemDescribe.text = ItemModelForThis.Note;
+			component.buyBtnEvent = OnClickAction;
+			component.ItemIcon.spriteName = ItemModelForThis.ICON;
+			component.ItemIcon.MakePixelPerfect();
+			component.ItemPrice.text = ItemModelForThis.Cost.ToString() + "元";
+			component.ItemDescribe.text = ItemModelForThis.Note;
 			break;
 		case 0:
 			ShowMessageBox.Instance.OpenRechargeWaiting();

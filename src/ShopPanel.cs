@@ -41,8 +41,8 @@ public class ShopPanel : MonoBehaviour {
 			int TypeNum = 0;
 			int ReleLeave = 0;
 			GameObject shopItemGB = Instantiate(ShopItemPre,new Vector3(0,0,0),Quaternion.identity) as GameObject;
-			ShopItemAction componet = shopItemGB.GetComponent<ShopItemAction>();
-			componet.ItemOrRecharge = 1;
+			ShopItemAction component = shopItemGB.GetComponent<ShopItemAction>();
+			component.ItemOrRecharge = 1;
 			if(shopitemmodel == null){
 				TypeNum = 3;
 				ReleLeave = 0;
@@ -63,19 +63,19 @@ public class ShopPanel : MonoBehaviour {
 				if(ModelManager.Instance.shopitemModelList[i].FurnitureType == TypeNum  && ModelManager.Instance.shopitemModelList[i].Leave == ReleLeave){
 					if(ModelManager.Instance.shopitemModelList[i].Leave < MaxLevel){
 						thisItemModel = ModelManager.Instance.shopitemModelList[i+1];
-						componet.LevelNow = ReleLeave;
-						componet.IfMaxLevel = false;
+						component.LevelNow = ReleLeave;
+						component.IfMaxLevel = false;
 					} else {
 						thisItemModel = ModelManager.Instance.shopitemModelList[i];
-						componet.IfMaxLevel = true;
-						componet.LevelNow = ReleLeave;
+						component.IfMaxLevel = true;
+						component.LevelNow = ReleLeave;
 					}
 				}
 			}
 				
-				componet.ItemModelForThis = thisItemModel;
-				componet.Init();
-				componet.ChangeUI();
+				component.ItemModelForThis = thisItemModel;
+				component.Init();
+				component.ChangeUI();
 				shopItemGB.name = "ShopItem" + thisItemModel.ID;
 				shopItemGB.transform.parent = ShopItemCollection.transform;
 				shopItemGB.transform.localScale = new Vector3(1,1,1);
@@ -97,15 +97,15 @@ public class ShopPanel : MonoBehaviour {
 		foreach (CashshopModel model in ModelManager.Instance.cashShopModelList) {
 			allItems ++;
 			GameObject cashshopItemGB = Instantiate(CashItemPre,new Vector3(0,0,0),Quaternion.identity) as GameObject;
-			ShopItemAction componet = cashshopItemGB.GetComponent<ShopItemAction>();
-			componet.ItemOrRecharge = 0;
-			componet.CashModelForThis = model;
-			componet.ItemIcon.spriteName = model.ICON;
-			componet.ItemIcon.MakePixelPerfect();
-			componet.Price.text = "￥" + model.Price.ToString() + "元";
+			ShopItemAction component = cashshopItemGB.GetComponent<ShopItemAction>();
+			component.ItemOrRecharge = 0;
+			component.CashModelForThis = model;
+			component.ItemIcon.spriteName = model.ICON;
+			component.ItemIcon.MakePixelPerfect();
+			component.Price.text = "￥" + model.Price.ToString() + "元";
 			if(allItems == ModelManager.Instance.cashShopModelList.Count){
-				componet.ItemTitle.text = Localization.Get("超低折扣");
-				componet.DiscountBg.SetActive(true);
+				component.ItemTitle.text = Localization.Get("超低折扣");
+				component.DiscountBg.SetActive(true);
 			}
 			cashshopItemGB.name = model.ID.ToString();
 			cashshopItemGB.transform.parent = RechargeCollection.transform;

@@ -28,7 +28,7 @@ public class material : csvDataParent
 	}
 
 
-	#region newdefie
+	#region 单实例
 	private static volatile material _instance = null;
 	private static readonly object lockHelper = new object ();
 	/// <summary>

@@ -29,7 +29,7 @@ public class shopitem : csvDataParent
 	}
 
 
-	#region newdefie
+	#region 单实例
 	private static volatile shopitem _instance = null;
 	private static readonly object lockHelper = new object ();
 	/// <summary>

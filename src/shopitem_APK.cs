@@ -28,7 +28,7 @@ public class shopitem_APK : csvDataParent
 	}
 
 
-	#region newdefie
+	#region 单实例
 	private static volatile shopitem_APK _instance = null;
 	private static readonly object lockHelper = new object ();
 	/// <summary>
