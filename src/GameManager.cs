@@ -374,8 +374,8 @@ public class GameManager : MonoBehaviour {
             return;
         }
 
-        int customerModelListCount = Random.Range(0, ModelManager.Instance.customerModelList.Count);
-        CustomerModel customerModel = ModelManager.Instance.customerModelList[customerModelListCount];
+        int customerIndex = Random.Range(0, ModelManager.Instance.customerModelList.Count);
+        CustomerModel customerModel = ModelManager.Instance.customerModelList[customerIndex];
 
         Guest guest = GuestManager.createGuest(customerModel.Resource);
         guest.WaitTime = currentTasksMode.WaitTime + WaitTimeChairEffect;
@@ -471,8 +471,8 @@ public class GameManager : MonoBehaviour {
             return;
         }
 
-        int customerModelListCount = Random.Range(0, ModelManager.Instance.customerModelList.Count);
-        CustomerModel customerModel = ModelManager.Instance.customerModelList[customerModelListCount];
+        int customerIndex = Random.Range(0, ModelManager.Instance.customerModelList.Count);
+        CustomerModel customerModel = ModelManager.Instance.customerModelList[customerIndex];
 
         Guest guest = GuestManager.createGuest(customerModel.Resource);
         guest.WaitTime = currentTasksMode.WaitTime + WaitTimeChairEffect;
@@ -777,26 +777,26 @@ public class GameManager : MonoBehaviour {
     }
 
     public void cakeClick() {
-        int finCount = 0;
+        int activeCakeCount = 0;
         foreach (var item in cakeList) {
             if (item.gameObject.activeInHierarchy) {
-                finCount++;
+                activeCakeCount++;
             }
         }
-        if (finCount == 0) {
+        if (activeCakeCount == 0) {
             return;
         }
 
-        Guest patience1Guest = null;
+        Guest leastPatientGuest = null;
         if (guestList.Count == 0) {
             return;
         }
-        int minNumber = int.MaxValue;
+        int leastPatience = int.MaxValue;
         for (int i = 0; i < guestList.Count; i++) {
             Guest guest = guestList[i];
-            if (guest.currentWaitTime < minNumber) {
-                minNumber = guest.currentWaitTime;
-                patience1Guest = guest;
+            if (guest.currentWaitTime < leastPatience) {
+                leastPatience = guest.currentWaitTime;
+                leastPatientGuest = guest;
             }
         }
 
@@ -812,20 +812,20 @@ public class GameManager : MonoBehaviour {
                 _cakeFly.transform.localScale = new Vector3(1, 1, 1);
                 TweenPosition twp = _cakeFly.AddComponent<TweenPosition>();
                 twp.from = new Vector3(-272 + (i-1)*50, -112, 0);
-                twp.to = new Vector3(patience1Guest.transform.parent.transform.localPosition.x, patience1Guest.transform.parent.transform.localPosition.y + 165, 0);
+                twp.to = new Vector3(leastPatientGuest.transform.parent.transform.localPosition.x, leastPatientGuest.transform.parent.transform.localPosition.y + 165, 0);
                 twp.duration = 0.8f;
                 twp.method = UITweener.Method.EaseInOut;
                 twp.AddOnFinished(() =>
                 {
                     Destroy(_cakeFly);
-                    if (patience1Guest != null)
+                    if (leastPatientGuest != null)
                     {
-                        patience1Guest.currentWaitTime += (int)(currentTasksMode.WaitTime * (float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[2].Value)) / 100);
-                        if (patience1Guest.currentWaitTime > currentTasksMode.WaitTime)
+                        leastPatientGuest.currentWaitTime += (int)(currentTasksMode.WaitTime * (float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[2].Value)) / 100);
+                        if (leastPatientGuest.currentWaitTime > currentTasksMode.WaitTime)
                         {
-                            patience1Guest.currentWaitTime = currentTasksMode.WaitTime;
+                            leastPatientGuest.currentWaitTime = currentTasksMode.WaitTime;
                         }
-                        patience1Guest.setGuestPatience();
+                        leastPatientGuest.setGuestPatience();
                     }
                 });
                 twp.PlayForward();

@@ -53,28 +53,28 @@ public class GoodItem : MonoBehaviour {
 			ShowMessageBox.Instance.SimpleMessage( Localization.Get("当前金钱不足"));
 			return;
 		}
-		ShopitemModel currentGoodsNum = SaveDataManager.Instance.currentFurnitureDictionary[1];
+		ShopitemModel currentPhone = SaveDataManager.Instance.currentFurnitureDictionary[1];
 		
-		int currentSelectItem = 0;
+		int currentSelectCount = 0;
 		for (int i= 0; i < PhoneBuyGoodPanel.Instance.goodItemList.Count; i++) {
 			if(PhoneBuyGoodPanel.Instance.goodItemList[i].isSelect.value)
 			{
-				currentSelectItem ++;
+				currentSelectCount ++;
 			}
 		}
 		int goodsNum = 0;
 		// The furniture value may hold several "|"-separated numbers; only the first is the
 		// selection limit.
-		if(currentGoodsNum.Value.Contains("|"))
+		if(currentPhone.Value.Contains("|"))
 		{
-			string[] allGoodsNum =  currentGoodsNum.Value.Split('|');
+			string[] allGoodsNum =  currentPhone.Value.Split('|');
 			goodsNum = int.Parse(allGoodsNum[0]);
 		}else{
-			goodsNum = int.Parse(currentGoodsNum.Value); 
+			goodsNum = int.Parse(currentPhone.Value); 
 		}
 		// At the limit, unselected items lose their select collider and take background clicks
 		// instead.
-		if(goodsNum == currentSelectItem)
+		if(goodsNum == currentSelectCount)
 		{
 			for (int i= 0; i < PhoneBuyGoodPanel.Instance.goodItemList.Count; i++) {
 				if(PhoneBuyGoodPanel.Instance.goodItemList[i].isSelect.value == false)

@@ -132,13 +132,13 @@ public class Guest : MonoBehaviour {
 			guestState.guestPatienceList[6 - currentPatienceCount].gameObject.SetActive(false);
 		}else if(currentPatienceCount < (6 - activePatienceCount)){
 			// Restoring patience can bring back several pips at once.
-			int deActiveCount = 6 - activePatienceCount - currentPatienceCount;
+			int reactivateCount = 6 - activePatienceCount - currentPatienceCount;
 			for (int i = 0; i < guestState.guestPatienceList.Count; i++)
 			{
 				if (!guestState.guestPatienceList [i].gameObject.activeSelf) {
 					guestState.guestPatienceList [i].gameObject.SetActive (true);
-					deActiveCount--;
-					if(deActiveCount <= 0)
+					reactivateCount--;
+					if(reactivateCount <= 0)
 					{
 						break;
 					}

@@ -42,11 +42,11 @@ public class GuestManager : MonoBehaviour{
             guest.guestBoxCollider.size = new Vector3(40,200,1);
         }
         
-        Transform OpenGirlTransform = go.transform.GetChild(0);
-        OpenGirlTransform.localScale = new Vector3(56,56,1);
-        Transform OpenGirl = OpenGirlTransform.GetChild(0);
+        Transform bodyTransform = go.transform.GetChild(0);
+        bodyTransform.localScale = new Vector3(56,56,1);
+        Transform animatorTransform = bodyTransform.GetChild(0);
 
-        guest.guestAnimatorManager = OpenGirl.GetComponent<GuestAnimatorManager>();
+        guest.guestAnimatorManager = animatorTransform.GetComponent<GuestAnimatorManager>();
         guest.guestAnimatorManager.enabled = true;
         guest.guestAnimatorManager.guest = guest;
         return guest;

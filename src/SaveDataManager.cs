@@ -264,12 +264,12 @@ public class SaveDataManager
     /// <returns></returns>
     public Dictionary<int,ShopitemModel> loadCurrentFurniture()
     {
-        int actorMapId = 2000;
-        int placeId = 2000;
-        int heroId = 2000;
-        int barId = 2000;
-        int deskMapId = 2000;
-        int bgId = 2000;
+        int phoneId = 2000;
+        int cakeId = 2000;
+        int catId = 2000;
+        int wallpaperId = 2000;
+        int deskId = 2000;
+        int chairId = 2000;
 
 
         string currentFurnitureStr = PlayerPrefs.GetString(StaticDataManager.CurrentFurnitureKey);
@@ -280,38 +280,38 @@ public class SaveDataManager
                 switch (stm.FurnitureType)
                 {
                     case 1:
-                        if (stm.ID < actorMapId)
+                        if (stm.ID < phoneId)
                         {
-                            actorMapId = stm.ID;
+                            phoneId = stm.ID;
                         }
                         break;
                     case 2:
-                        if (stm.ID < placeId)
+                        if (stm.ID < cakeId)
                         {
-                            placeId = stm.ID;
+                            cakeId = stm.ID;
                         }
                         break;
                     case 3:
-                        if (stm.ID < heroId)
+                        if (stm.ID < catId)
                         {
                         }
                         break;
                     case 4:
-                        if (stm.ID < barId)
+                        if (stm.ID < wallpaperId)
                         {
-                            barId = stm.ID;
+                            wallpaperId = stm.ID;
                         }
                         break;
                     case 5:
-                        if (stm.ID < deskMapId)
+                        if (stm.ID < deskId)
                         {
-                            deskMapId = stm.ID;
+                            deskId = stm.ID;
                         }
                         break;
                     case 6:
-                        if (stm.ID < bgId)
+                        if (stm.ID < chairId)
                         {
-                            bgId = stm.ID;
+                            chairId = stm.ID;
                         }
                         break;
                     default:
@@ -319,12 +319,12 @@ public class SaveDataManager
                 }
 
             }
-            this.currentFurnitureDictionary.Add(1, ModelManager.Instance.shopitemModelDictionary[actorMapId]);
-            this.currentFurnitureDictionary.Add(2, ModelManager.Instance.shopitemModelDictionary[placeId]);
+            this.currentFurnitureDictionary.Add(1, ModelManager.Instance.shopitemModelDictionary[phoneId]);
+            this.currentFurnitureDictionary.Add(2, ModelManager.Instance.shopitemModelDictionary[cakeId]);
             this.currentFurnitureDictionary.Add(3, null);
-            this.currentFurnitureDictionary.Add(4, ModelManager.Instance.shopitemModelDictionary[barId]);
-            this.currentFurnitureDictionary.Add(5, ModelManager.Instance.shopitemModelDictionary[deskMapId]);
-            this.currentFurnitureDictionary.Add(6, ModelManager.Instance.shopitemModelDictionary[bgId]);
+            this.currentFurnitureDictionary.Add(4, ModelManager.Instance.shopitemModelDictionary[wallpaperId]);
+            this.currentFurnitureDictionary.Add(5, ModelManager.Instance.shopitemModelDictionary[deskId]);
+            this.currentFurnitureDictionary.Add(6, ModelManager.Instance.shopitemModelDictionary[chairId]);
             saveCurrentFurniture();
         }
         else

@@ -12,14 +12,14 @@ public class SettingManager
     public static void InitSetting()
     {
         // When the key is missing, the default is on but the volume is not set here.
-        string play_background_music = PlayerPrefs.GetString(StaticDataManager.PlayBackGroundMusic);
-        if (play_background_music == string.Empty)
+        string savedSetting = PlayerPrefs.GetString(StaticDataManager.PlayBackGroundMusic);
+        if (savedSetting == string.Empty)
         {
             PlayBGM = true;
             PlayerPrefs.SetString(StaticDataManager.PlayBackGroundMusic, "T");
             
         }
-        else if (play_background_music == "T")
+        else if (savedSetting == "T")
         {
             PlayBGM = true;
 
@@ -32,14 +32,14 @@ public class SettingManager
             AudioManager.SetBackgroundMusicVolume(0);
         }
 
-        play_background_music = PlayerPrefs.GetString(StaticDataManager.PlaySoundEffect);
-        if (play_background_music == string.Empty)
+        savedSetting = PlayerPrefs.GetString(StaticDataManager.PlaySoundEffect);
+        if (savedSetting == string.Empty)
         {
             PlaySoundEffect = true;
             PlayerPrefs.SetString(StaticDataManager.PlaySoundEffect, "T");
 
         }
-        else if (play_background_music == "T")
+        else if (savedSetting == "T")
         {
             PlaySoundEffect = true;
 
@@ -52,14 +52,14 @@ public class SettingManager
             NGUITools.soundVolume = 0;
         }
 
-        play_background_music = PlayerPrefs.GetString(StaticDataManager.ShowNotice);
-        if (play_background_music == string.Empty)
+        savedSetting = PlayerPrefs.GetString(StaticDataManager.ShowNotice);
+        if (savedSetting == string.Empty)
         {
             ShowNotice = true;
             PlayerPrefs.SetString(StaticDataManager.ShowNotice, "T");
 
         }
-        else if (play_background_music == "T")
+        else if (savedSetting == "T")
         {
             ShowNotice = true;
         }
