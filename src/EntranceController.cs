@@ -130,7 +130,7 @@ public class EntranceController : MonoBehaviour
     {
         FouthTaskShopGuide3.SetActive(false);
         ShowMessageBox.Instance.SimpleMessage("购买成功，已应用到场景！");
-        ShopItemAction[] temp = (ShopPanel.GetComponent<ShopPanel>() as ShopPanel).ShopItemCollection.GetComponentsInChildren<ShopItemAction>();
+        ShopItemAction[] temp = ShopPanel.GetComponent<ShopPanel>().ShopItemCollection.GetComponentsInChildren<ShopItemAction>();
         foreach (ShopItemAction action in temp)
         {
             // The tutorial purchase marks the first chair item as bought.

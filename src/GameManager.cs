@@ -139,7 +139,7 @@ public class GameManager : MonoBehaviour {
         InvokeRepeating("taskTimeCountdown", 1, 1);
 
         //创建出所有的链条 需要根据链条屏幕宽度计算
-        int chainNumber = (int)(conveyorSprite.width / 59) + 3;
+        int chainNumber = conveyorSprite.width / 59 + 3;
         ChainPrefab = Resources.Load("Prefabs/Chain") as GameObject;
         FoodOnChainPrefab = Resources.Load("ChainFood") as GameObject;
         chainLength = 59;
@@ -205,7 +205,7 @@ public class GameManager : MonoBehaviour {
                 Cat.alpha = 0;
                 continue;
             }
-            switch ((int)furnitureModel.FurnitureType) {
+            switch (furnitureModel.FurnitureType) {
                 case 1:
                     Phone.spriteName = furnitureModel.ResourcesName;
                     Phone.MakePixelPerfect();
@@ -616,10 +616,10 @@ public class GameManager : MonoBehaviour {
     }
 
     public void AddCurrentGold(int gold) {
-        currentGold += (int)gold;
+        currentGold += gold;
         currentGoldLabel.text = currentGold + "/" + currentTasksMode.Turnover;
         PlusOrSub = 1;
-        TaskGold = (int)gold;
+        TaskGold = gold;
     }
 
     public void SubCurrentGold(int gold) {

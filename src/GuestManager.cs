@@ -59,7 +59,6 @@ public class GuestManager : MonoBehaviour{
     public static GuestState createGuestState()
     {
         GameObject go = Instantiate(Resources.Load("Prefabs/GuestStateRoot")) as GameObject;
-        GuestState gs = go.GetComponent<GuestState>();
-        return gs;
+        return go.GetComponent<GuestState>();
     }
 }

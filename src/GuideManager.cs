@@ -61,7 +61,7 @@ public class GuideManager: MonoBehaviour
                 {
                     if (TempRoot.gameObject.layer == PrefabLayer)
                     {
-                        GameObject NewObject = NGUITools.AddChild(TempRoot.gameObject, Prefab) as GameObject;
+                        GameObject NewObject = NGUITools.AddChild(TempRoot.gameObject, Prefab);
                         Instance = NewObject.GetComponent<GuideManager>();
 
 
