@@ -59,7 +59,7 @@ public class CakeAction : MonoBehaviour {
 			{
 				// Restores a percentage of the task's full wait time, e.g. 60 seconds at 25 adds
 				// 15, capped below at the full wait time.
-				patienceLeastGuest.currentWaitTime += (int)(GameManager.Instance.currentTasksMode.WaitTime * float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[2].Value) / 100f);
+				patienceLeastGuest.currentWaitTime += (int)(GameManager.Instance.currentTasksMode.WaitTime * float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cake].Value) / 100f);
 				if(patienceLeastGuest.currentWaitTime > GameManager.Instance.currentTasksMode.WaitTime)
 				{
 					patienceLeastGuest.currentWaitTime = GameManager.Instance.currentTasksMode.WaitTime;

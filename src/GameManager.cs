@@ -111,9 +111,9 @@ public class GameManager : MonoBehaviour {
         LevelLabel.text = "" + TaskDataManager.GetInstance().GetSelectedTaskID();
         currentTaskID = TaskDataManager.GetInstance().GetSelectedTaskID() + 9000;
 
-        WaitTimeChairEffect = int.Parse(SaveDataManager.Instance.currentFurnitureDictionary[6].Value);
+        WaitTimeChairEffect = int.Parse(SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.chair].Value);
 
-        ShopitemModel makeTimeModel = SaveDataManager.Instance.currentFurnitureDictionary[3];
+        ShopitemModel makeTimeModel = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cat];
         if (makeTimeModel == null) {
             GameconfigModel makeTimeGameConfig = ModelManager.Instance.gameconfigModelDictionary["MakeTime"];
             if (makeTimeGameConfig != null) {
@@ -206,7 +206,7 @@ public class GameManager : MonoBehaviour {
                 continue;
             }
             switch (furnitureModel.FurnitureType) {
-                case 1:
+                case (int)StaticDataManager.FurnitureType.Phone:
                     Phone.spriteName = furnitureModel.ResourcesName;
                     Phone.MakePixelPerfect();
                     Phone.gameObject.GetComponent<UIButton>().normalSprite = furnitureModel.ResourcesName;
@@ -221,7 +221,7 @@ public class GameManager : MonoBehaviour {
                         FreeSendLabel.transform.parent.transform.localPosition = new Vector3(0, FreeSendLabel.transform.parent.transform.localPosition.y, 0);
                     }
                     break;
-                case 2:
+                case (int)StaticDataManager.FurnitureType.Cake:
                     foreach (var item in cakeList) {
                         UISprite sprite = item.gameObject.GetComponent<UISprite>();
                         sprite.spriteName = furnitureModel.ResourcesName;
@@ -229,24 +229,24 @@ public class GameManager : MonoBehaviour {
                         item.gameObject.GetComponent<UIButton>().normalSprite = furnitureModel.ResourcesName;
                     }
                     break;
-                case 3:
+                case (int)StaticDataManager.FurnitureType.Cat:
                     Cat.alpha = 255;
                     Cat.spriteName = furnitureModel.ResourcesName;
                     Debug.Log("cat" + furnitureModel.ResourcesName + "__________________________________________>");
                     Cat.MakePixelPerfect();
                     Cat.transform.localScale = new Vector3(0.8f, 0.8f, 0);
                     break;
-                case 4:
+                case (int)StaticDataManager.FurnitureType.Wallpaper:
                     WallPaper.mainTexture = Resources.Load("BackGround/" + furnitureModel.ResourcesName) as Texture;
                     break;
-                case 5:
+                case (int)StaticDataManager.FurnitureType.desk:
                     UISprite[] tableLegs = TableFather.GetComponentsInChildren<UISprite>();
                     foreach (UISprite tableLeg in tableLegs) {
                         tableLeg.spriteName = furnitureModel.ResourcesName;
                     }
                     Table.spriteName = furnitureModel.ResourcesName;
                     break;
-                case 6:
+                case (int)StaticDataManager.FurnitureType.chair:
                     foreach (var chairTransform in chairTransformList) {
                         UISprite chairSprite = chairTransform.gameObject.GetComponent<UISprite>();
                         chairSprite.spriteName = furnitureModel.ResourcesName;
@@ -820,7 +820,7 @@ public class GameManager : MonoBehaviour {
                     Destroy(_cakeFly);
                     if (leastPatientGuest != null)
                     {
-                        leastPatientGuest.currentWaitTime += (int)(currentTasksMode.WaitTime * (float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[2].Value)) / 100);
+                        leastPatientGuest.currentWaitTime += (int)(currentTasksMode.WaitTime * (float.Parse(SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cake].Value)) / 100);
                         if (leastPatientGuest.currentWaitTime > currentTasksMode.WaitTime)
                         {
                             leastPatientGuest.currentWaitTime = currentTasksMode.WaitTime;

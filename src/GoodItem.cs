@@ -53,7 +53,7 @@ public class GoodItem : MonoBehaviour {
 			ShowMessageBox.Instance.SimpleMessage( Localization.Get("当前金钱不足"));
 			return;
 		}
-		ShopitemModel currentPhone = SaveDataManager.Instance.currentFurnitureDictionary[1];
+		ShopitemModel currentPhone = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Phone];
 		
 		int currentSelectCount = 0;
 		for (int i= 0; i < PhoneBuyGoodPanel.Instance.goodItemList.Count; i++) {

@@ -124,12 +124,12 @@ SettlementGold createSettlementGold()
     // 20, patience 4 and Punish 3 give 20 - 2*3 = 14. A low enough patience can make the result
     // negative.
     settlementGold.gold = guest.wantToEatFoodModel.Price - (6-guest.guestState.getPatienceCount())*(int)ModelManager.Instance.gameconfigModelDictionary["Punish"].Value;
-    // Slot 4's Value is an integer percent bonus, applied with integer division. For example, 14
+    // The wallpaper's Value is an integer percent bonus, applied with integer division. For example, 14
     // coins with a Value of "10" gives 14 + 140/100 = 15.
-    settlementGold.gold += settlementGold.gold * int.Parse(SaveDataManager.Instance.currentFurnitureDictionary[4].Value)/100;
-    // Slot 3 may hold null, as the default furniture setup stores, so it is checked before its ID
+    settlementGold.gold += settlementGold.gold * int.Parse(SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Wallpaper].Value)/100;
+    // The cat slot may hold null, as the default furniture setup stores, so it is checked before its ID
     // is read.
-    if (SaveDataManager.Instance.currentFurnitureDictionary[3]!=null && SaveDataManager.Instance.currentFurnitureDictionary[3].ID == 4008)
+    if (SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cat]!=null && SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.Cat].ID == 4008)
     {
         settlementGold.moveToCat();
     }

@@ -95,9 +95,9 @@ public class ResultController : MonoBehaviour {
         {
             #region 过关
 			// One-time shop guide after task 9004 (task 4 plus the 9000 offset), shown when
-			// furniture slot 6 is at Leave 0.
+			// the chair is at Leave 0.
 			if(GameManager.Instance.currentTaskID == 9004 && SaveDataManager.Instance.ifFinishFouthTaskGuide == 0
-			   && SaveDataManager.Instance.loadCurrentFurniture()[6].Leave == 0)
+			   && SaveDataManager.Instance.loadCurrentFurniture()[(int)StaticDataManager.FurnitureType.chair].Leave == 0)
 			{
 				FouthTaskGuide.SetActive(true);
                 GameManager.Instance.FakeReturnToMain.transform.position = GameManager.Instance.ReturnToMain.transform.position;
@@ -250,7 +250,7 @@ public class ResultController : MonoBehaviour {
         // moves one page ahead, because the next task begins a new page.
         if (currTask == SaveDataManager.Instance.NewestPayedTask)
         {
-            if (currTask % 10 == 0)
+            if (currTask % TaskPageAction.MAX_TASK_PERPAGE == 0)
                 SceneSwitchManager.UnlockPagePlus = 1;
             else
                 SceneSwitchManager.UnlockPagePlus = 0;

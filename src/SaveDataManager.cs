@@ -279,36 +279,36 @@ public class SaveDataManager
             {
                 switch (stm.FurnitureType)
                 {
-                    case 1:
+                    case (int)StaticDataManager.FurnitureType.Phone:
                         if (stm.ID < phoneId)
                         {
                             phoneId = stm.ID;
                         }
                         break;
-                    case 2:
+                    case (int)StaticDataManager.FurnitureType.Cake:
                         if (stm.ID < cakeId)
                         {
                             cakeId = stm.ID;
                         }
                         break;
-                    case 3:
+                    case (int)StaticDataManager.FurnitureType.Cat:
                         if (stm.ID < catId)
                         {
                         }
                         break;
-                    case 4:
+                    case (int)StaticDataManager.FurnitureType.Wallpaper:
                         if (stm.ID < wallpaperId)
                         {
                             wallpaperId = stm.ID;
                         }
                         break;
-                    case 5:
+                    case (int)StaticDataManager.FurnitureType.desk:
                         if (stm.ID < deskId)
                         {
                             deskId = stm.ID;
                         }
                         break;
-                    case 6:
+                    case (int)StaticDataManager.FurnitureType.chair:
                         if (stm.ID < chairId)
                         {
                             chairId = stm.ID;
@@ -319,12 +319,12 @@ public class SaveDataManager
                 }
 
             }
-            this.currentFurnitureDictionary.Add(1, ModelManager.Instance.shopitemModelDictionary[phoneId]);
-            this.currentFurnitureDictionary.Add(2, ModelManager.Instance.shopitemModelDictionary[cakeId]);
-            this.currentFurnitureDictionary.Add(3, null);
-            this.currentFurnitureDictionary.Add(4, ModelManager.Instance.shopitemModelDictionary[wallpaperId]);
-            this.currentFurnitureDictionary.Add(5, ModelManager.Instance.shopitemModelDictionary[deskId]);
-            this.currentFurnitureDictionary.Add(6, ModelManager.Instance.shopitemModelDictionary[chairId]);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.Phone, ModelManager.Instance.shopitemModelDictionary[phoneId]);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.Cake, ModelManager.Instance.shopitemModelDictionary[cakeId]);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.Cat, null);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.Wallpaper, ModelManager.Instance.shopitemModelDictionary[wallpaperId]);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.desk, ModelManager.Instance.shopitemModelDictionary[deskId]);
+            this.currentFurnitureDictionary.Add((int)StaticDataManager.FurnitureType.chair, ModelManager.Instance.shopitemModelDictionary[chairId]);
             saveCurrentFurniture();
         }
         else

@@ -67,7 +67,7 @@ public class SelectTaskController : MonoBehaviour
     void InitSurface()
     {
         int taskCount = TaskDataManager.GetInstance().GetTaskCount();
-        int taskPerPage = 10;
+        int taskPerPage = TaskPageAction.MAX_TASK_PERPAGE;
         int tmpTaskCount = taskCount;
         int taskID = 1;
         int iPage = 0;

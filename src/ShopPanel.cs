@@ -44,7 +44,7 @@ public class ShopPanel : MonoBehaviour {
 			ShopItemAction component = shopItemGB.GetComponent<ShopItemAction>();
 			component.ItemOrRecharge = 1;
 			if(shopitemmodel == null){
-				TypeNum = 3;
+				TypeNum = (int)StaticDataManager.FurnitureType.Cat;
 				ReleLeave = 0;
 			} else {
 				TypeNum = shopitemmodel.FurnitureType;
