@@ -419,7 +419,7 @@ public class GameManager : MonoBehaviour {
 
     protected void startGame() {
         Guest.BeginToComeIn();
-        randomCreatGuest();
+        randomCreateGuest();
         if (currentTasksMode.CustomerNeed == 1) {
             satisfactionCountLabel.text = satisfactionCount.ToString();
             satisfactionCountLabel.color = Color.red;
@@ -456,7 +456,7 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// 随机创建顾客
     /// </summary>
-    public void randomCreatGuest() {
+    public void randomCreateGuest() {
         if (!IsInvoking("createGuest") && isShopOpen) {
             int delayTime = Random.Range(1, Random.Range(1, currentTasksMode.OrderTime + 1));
             Invoke("createGuest", delayTime);
@@ -500,7 +500,7 @@ public class GameManager : MonoBehaviour {
 
         guestList.Add(guest);
 
-        randomCreatGuest();
+        randomCreateGuest();
     }
     /// <summary>
     /// 随机得到一个空的椅子

@@ -97,7 +97,7 @@ public void LeaveFinish()
         int remainGuestCount = GameManager.Instance.guestList.Count;
         if (remainGuestCount <= 4)
         {
-            GameManager.Instance.randomCreatGuest();
+            GameManager.Instance.randomCreateGuest();
         }
     }
     else

@@ -17,6 +17,6 @@ public class GuideClickAction : MonoBehaviour
 
             Previous.OnClick();
         }
-        UnityEngine.GameObject.Destroy(gameObject);
+        Destroy(gameObject);
     }
 }

@@ -43,10 +43,10 @@ public class NewPlayerGuideController : MonoBehaviour
     /// </summary>
     public static NewPlayerGuideController GetInstance()
     {
-        NewPlayerGuideController guideController = UnityEngine.GameObject.FindObjectOfType<NewPlayerGuideController>();
+        NewPlayerGuideController guideController = GameObject.FindObjectOfType<NewPlayerGuideController>();
         if (guideController == null)
         {
-            UIRoot[] uiroot = UnityEngine.GameObject.FindObjectsOfType<UIRoot>();
+            UIRoot[] uiroot = GameObject.FindObjectsOfType<UIRoot>();
             foreach (UIRoot root in uiroot)
             {
                 if (root.gameObject.layer == 8)

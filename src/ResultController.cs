@@ -62,7 +62,7 @@ public class ResultController : MonoBehaviour {
             SaveDataManager.IfPlayedFirstLevel = 1;
             Debug.Log(SaveDataManager.IfPlayedFirstLevel + "SaveDataManager.IfPlayedFirstLevel");
             firstTaskMark = true;
-            UnityEngine.Time.timeScale = 0;
+            Time.timeScale = 0;
         }
 
         TasksModel taskModel = ModelManager.Instance.tasksModelDictionary[taskId + 9000];
@@ -102,7 +102,7 @@ public class ResultController : MonoBehaviour {
 				FouthTaskGuide.SetActive(true);
                 GameManager.Instance.FakeReturnToMain.transform.position = GameManager.Instance.ReturnToMain.transform.position;
 				SaveDataManager.Instance.ifFinishFouthTaskGuide = 1;
-				UnityEngine.Time.timeScale = 0;
+				Time.timeScale = 0;
 			}
 
 			ShopitemModel currentDesk = SaveDataManager.Instance.currentFurnitureDictionary[(int)StaticDataManager.FurnitureType.desk];
@@ -142,7 +142,7 @@ public class ResultController : MonoBehaviour {
 			                                        "取消购买更高级的桌子吗？\n高级物品让您更容易获得高评价");
 				// Pauses the game until the offer is handled. The result buttons restore timeScale
 				// to 1.
-				UnityEngine.Time.timeScale = 0;
+				Time.timeScale = 0;
 			}
 
 			NoteTexts = "加油，继续努力！";
@@ -193,7 +193,7 @@ public class ResultController : MonoBehaviour {
 				Debug.Log("购买" + nextWallPaper.ID + nextWallPaper.Name + nextWallPaper.Leave);
 				GameManager.Instance.ShortMailBuyInGame("高级壁纸能增加收入，\n是否购买？", nextWallPaper.ICON, buyID, nextWallPaper.ID, StaticDataManager.FurnitureType.Wallpaper,
 				                                        "高级壁纸能增加收入，\n让您更容易获得高评价");
-				UnityEngine.Time.timeScale = 0;
+				Time.timeScale = 0;
 			}
 
 			Debug.Log("desk "+currentWallPaper.Leave);
